@@ -1,0 +1,39 @@
+using System.Collections;
+using System.Collections.Generic;
+
+
+public static class MiniJsonExtensions
+{
+	/// <summary>
+	/// Encodes through MiniJSON.
+	/// </summary>
+	public static string toJson( this Hashtable obj )
+	{
+		return MiniJSON.jsonEncode( obj );
+	}
+
+
+	public static string toJson( this Dictionary<string,string> obj )
+	{
+		return MiniJSON.jsonEncode( obj );
+	}
+
+
+	/// <summary>
+	/// Returns null when the decoded top-level value is not an ArrayList.
+	/// </summary>
+	public static ArrayList arrayListFromJson( this string json )
+	{
+		return MiniJSON.jsonDecode( json ) as ArrayList;
+	}
+
+
+	/// <summary>
+	/// Returns null when the decoded top-level value is not a Hashtable.
+	/// </summary>
+	public static Hashtable hashtableFromJson( this string json )
+	{
+		var hashtable = MiniJSON.jsonDecode( json ) as Hashtable;
+		return hashtable;
+	}
+}

@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class shadow : MonoBehaviour {
+	private GameObject sp;
+	private float t; 
+	// Use this for initialization
+	void Start () {
+		sp = GameObject.Find("shadowPivot");
+	}
+	
+	// Update is called once per frame
+	void Update () {
+		// Follows the pivot only along x; y and z stay where they were placed.
+		t = sp.transform.position.x;
+		Vector3 temp = transform.position;
+		temp.x = t;
+		transform.position = temp;
+		sp = GameObject.Find("shadowPivot");
+	}
+}
