@@ -9,7 +9,7 @@ public class Collision : MonoBehaviour {
 	private GameObject gv;
 	public bool rayCast;
 	private GameObject TheObject;
-	public SaveOld so;
+	public SaveOld1 so;
 	public GameObject hip;
 	public float v;
 	public Material glow;

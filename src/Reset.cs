@@ -126,8 +126,8 @@ public class Reset : MonoBehaviour {
 				}
 			}
 			// After a reset, the save component's slot counters both go back to 1.
-			so.GetComponent<SaveOld>().saveNo = 1;
-			so.GetComponent<SaveOld>().currentSlot = 1;
+			so.GetComponent<SaveOld1>().saveNo = 1;
+			so.GetComponent<SaveOld1>().currentSlot = 1;
 			Debug.Log (i);
 
 		}

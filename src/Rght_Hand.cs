@@ -10,7 +10,7 @@ public class Rght_Hand : MonoBehaviour
 	private GameObject go;
 	private GameObject Rght_Hand_IK;
 	public RootMotion.FinalIK.BipedIK bik;
-	public SaveOld so;
+	public SaveOld1 so;
 	void Start () {
 		go = GameObject.Find("Rght_Hand_IK");
 		gv = GameObject.Find("GlobalVariables1");

@@ -43,6 +43,7 @@ public class Save1 : MonoBehaviour {
 		TheObject = GameObject.Find ("Basic_Rig_04");
 		
 		TheObject1 = GameObject.Find ("Full_Body_Joint");
+		objects = GameObject.FindGameObjectsWithTag("BodyPart");
 		objects1 = GameObject.FindGameObjectsWithTag("BodyPart1");
 		objects2 = GameObject.FindGameObjectsWithTag("BodyPart2");
 		objects3 = GameObject.FindGameObjectsWithTag("BodyPart3");
@@ -61,7 +62,7 @@ public class Save1 : MonoBehaviour {
 		if(GUI.Button(new Rect(10,10,Screen.width/8,Screen.height/25),"Save"))
 		{
 			i=0;
-			// objects is never filled in Start, only the numbered arrays are.
+			// objects holds the "BodyPart" objects found in Start.
 			foreach (GameObject o in objects)
 			{   
 				

@@ -15,9 +15,9 @@ public class test : MonoBehaviour {
 		Debug.Log ("saveno:"+testArray[0].total);
 		// Entry 0 carries the frame total. The array is assigned by reference, so both components
 		// share it.
-		t.GetComponent<SaveOld>().saveNo = testArray[0].total;
-		t.GetComponent<SaveOld>().currentSlot = 1;
-		t.GetComponent<SaveOld>().saveArray = testArray;
+		t.GetComponent<SaveOld1>().saveNo = testArray[0].total;
+		t.GetComponent<SaveOld1>().currentSlot = 1;
+		t.GetComponent<SaveOld1>().saveArray = testArray;
 
 		Debug.Log (testArray[1].savePositions[1]);
 	
