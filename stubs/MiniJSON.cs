@@ -1,6 +1,7 @@
 // Stand-in for the MiniJSON encoder/decoder: JSON objects are Hashtables, arrays ArrayLists,
 // numbers doubles; anything unparsable decodes to null. The parsing and writing are handed to
 // System.Text.Json.
+using System;
 using System.Collections;
 using System.IO;
 using System.Text;
@@ -51,9 +52,12 @@ public static class MiniJSON
 		else if (value is bool) w.WriteBooleanValue((bool)value);
 		else if (value is IDictionary) {
 			w.WriteStartObject();
-			foreach (DictionaryEntry entry in (IDictionary)value) {
-				w.WritePropertyName(entry.Key.ToString());
-				Write(w, entry.Value);
+			var table = (IDictionary)value;
+			var keys = new ArrayList(table.Keys);
+			keys.Sort(StringComparer.Ordinal);
+			foreach (object key in keys) {
+				w.WritePropertyName(key.ToString());
+				Write(w, table[key]);
 			}
 			w.WriteEndObject();
 		} else if (value is IEnumerable) {

@@ -293,7 +293,7 @@ namespace UnityEngine
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 
-		internal Vector3 TransformPoint(Vector3 p)
+		public Vector3 TransformPoint(Vector3 p)
 		{
 			Vector3 v = localPos + localRot * Vector3.Scale(localScl, p);
 			return parentTransform == null ? v : parentTransform.TransformPoint(v);

@@ -78,7 +78,8 @@ namespace UnityEngine
 
 		// Runs at the start of a later frame, one a frame.
 		public static void Queue(Action action) { queued.Enqueue(action); }
-		public static bool Busy { get { return queued.Count > 0; } }
+		// Queued input or Android messages wait for a frame.
+		public static bool Busy { get { return queued.Count > 0 || messages.Count > 0; } }
 
 		// Frames until the time has moved on by the given seconds (at least one frame).
 		public static void Run(float seconds)
@@ -298,7 +299,7 @@ namespace UnityEngine
 			for (Type t = src.GetType(); t != null && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType) {
 				bool engine = t.Assembly == typeof(Object).Assembly;
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) {
-					if (f.IsNotSerialized || !engine && (!f.IsPublic || !Serialized(f.FieldType))) continue;
+					if (f.IsDefined(typeof(NonSerializedAttribute), false) || !engine && (!f.IsPublic || !Serialized(f.FieldType))) continue;
 					f.SetValue(dst, Copy(f.GetValue(src), map));
 				}
 			}
@@ -308,7 +309,7 @@ namespace UnityEngine
 		static bool Serialized(Type t)
 		{
 			if (t.IsArray) return Serialized(t.GetElementType());
-			return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsSerializable && t.Assembly != typeof(object).Assembly;
+			return t.IsValueType || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly;
 		}
 
 		static object Copy(object v, Dictionary<Object, Object> map)
@@ -322,7 +323,7 @@ namespace UnityEngine
 				for (int i = 0; i < a.Length; i++) b.SetValue(Copy(a.GetValue(i), map), i);
 				return b;
 			}
-			if (!v.GetType().IsSerializable || v.GetType().Assembly == typeof(object).Assembly) return v;
+			if (!Serialized(v.GetType()) || v.GetType().Assembly == typeof(object).Assembly) return v;
 			object copy = Activator.CreateInstance(v.GetType(), true);
 			CopyFields(v, copy, map);
 			return copy;
