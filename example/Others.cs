@@ -71,8 +71,4 @@ public static partial class Scenes
 		Obj("Test").AddComponent<Test>();
 		Obj("TestTransformSpeed").AddComponent<TestTransformSpeed>();
 	}
-
-	static void RigScene()
-	{
-	}
 }

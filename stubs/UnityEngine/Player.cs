@@ -45,7 +45,7 @@ namespace UnityEngine
 		public static void Reset(int width = 1024, int height = 768, float dpi = 0f)
 		{
 			CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
-			foreach (GameObject o in objects) MarkDestroyed(o);
+			foreach (GameObject o in objects.ToList()) MarkDestroyed(o);
 			objects.Clear(); pendingDestroy.Clear(); invokes.Clear(); messages.Clear(); coroutines.Clear();
 			queued.Clear(); fingers.Clear(); nextKeys.Clear(); log.Clear();
 			Input.current = new Touch[0]; Input.pointer = Vector3.zero; Input.keys.Clear();
