@@ -123,7 +123,6 @@ public static partial class Scenes
 		camera.AddComponent<IAP>().tf = Blank("warning");
 		Camera iapCam = Obj("IAPCam", null, 0, 0, -10, "IAPCam").AddComponent<Camera>();
 		iapCam.orthographic = true;
-		iapCam.depth = -1;
 		Obj("IAP_Ids").AddComponent<IAP_Ids>();
 		GameObject colliderPlane = GameObject.Find("colliderPlane") ?? Part("colliderPlane", null, 0, 0, 5, 14, 10, 1);
 

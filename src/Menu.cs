@@ -22,23 +22,12 @@ public class Menu : MonoBehaviour {
 	public Texture2D roboSwitchPre;
 	public Sprite sppr1;
 
-	/// <summary>
-	/// A buy tap sets the "parentGate" pref; the gate opens here for the item in "BuyWhat".
-	/// </summary>
 	void Update () {
-		if (PlayerPrefsX.GetBool("parentGate")) {
-			PlayerPrefsX.SetBool("parentGate", false);
-			callNo = PlayerPrefs.GetInt("BuyWhat");
-			IAP_Penguin iapp = GameObject.FindGameObjectWithTag("iapQ").GetComponent<IAP_Penguin>();
-			iapp.callNo = callNo;
-			iapp.genPG();
-		}
+		callNo = Save_Worm.openGate(callNo);
 	}
 
 	public void closePG () {
-		GameObject iapQ = GameObject.FindGameObjectWithTag("iapQ");
-		iapQ.GetComponent<IAP_Penguin>().reset();
-		iapQ.GetComponent<BoxCollider2D>().enabled = true;
+		Save_Worm.closeGate();
 		callNo = 0;
 	}
 

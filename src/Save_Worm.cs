@@ -51,17 +51,23 @@ public class Save_Worm : MonoBehaviour {
 		store(1);
 	}
 
-	/// <summary>
-	/// A buy tap sets the "parentGate" pref; the gate opens here for the item in "BuyWhat".
-	/// </summary>
 	void Update(){
-		if (PlayerPrefsX.GetBool("parentGate")) {
-			PlayerPrefsX.SetBool("parentGate", false);
-			callNo = PlayerPrefs.GetInt("BuyWhat");
-			IAP_Penguin iapp = GameObject.FindGameObjectWithTag("iapQ").GetComponent<IAP_Penguin>();
-			iapp.callNo = callNo;
-			iapp.genPG();
+		callNo = openGate(callNo);
+	}
+
+	/// <summary>
+	/// A buy tap sets the "parentGate" pref; the gate then opens for the item in "BuyWhat", which
+	/// becomes the call number. Menu's gate opens the same way.
+	/// </summary>
+	public static int openGate(int callNo){
+		if (!PlayerPrefsX.GetBool("parentGate")) {
+			return callNo;
 		}
+		PlayerPrefsX.SetBool("parentGate", false);
+		IAP_Penguin iapp = GameObject.FindGameObjectWithTag("iapQ").GetComponent<IAP_Penguin>();
+		iapp.callNo = PlayerPrefs.GetInt("BuyWhat");
+		iapp.genPG();
+		return iapp.callNo;
 	}
 
 	void OnGUI(){
@@ -162,10 +168,14 @@ public class Save_Worm : MonoBehaviour {
 	}
 
 	public void closePG(){
+		closeGate();
+		callNo = 0;
+	}
+
+	public static void closeGate(){
 		GameObject iapQ = GameObject.FindGameObjectWithTag("iapQ");
 		iapQ.GetComponent<IAP_Penguin>().reset();
 		iapQ.GetComponent<BoxCollider2D>().enabled = true;
-		callNo = 0;
 	}
 
 	/// <summary>

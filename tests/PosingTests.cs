@@ -43,6 +43,7 @@ public class PosingTests
 	[Theory]
 	[InlineData("worm", "HeadHandle", "HeadPlane", 60, 40)]
 	[InlineData("worm", "Spine1Handle", "SpinePlane12", 30, 40)]
+	[InlineData("worm", "Spine2Handle", "SpinePlane1", 30, 40)]
 	[InlineData("worm", "Spine3Handle", "SpinePlane", 30, 30)]
 	[InlineData("penguin", "LHandHandle", "LHPlane", 80, 70)]
 	[InlineData("penguin", "RFootHandle", "RFPlane", 40, 45)]
@@ -176,6 +177,8 @@ public class PosingTests
 		Assert.Equal(3, Save.currentSlot);
 		Assert.Equal(0, jaw.localEulerAngles.x, 3);
 		Assert.Equal("Current Frame:3", Play.Get<GUIText>("slotNo").text);
+		Assert.Equal(73, Play.Get<GUIText>("slotNo").fontSize);
+		Assert.Equal(80, Play.Get<GUIText>("maxSlot").fontSize);
 	}
 
 	// A changed pose goes into its frame when the frame is left, by Next, the dial or Play.

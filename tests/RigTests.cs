@@ -69,6 +69,22 @@ public class RigTests
 		Assert.Equal(Play.Find("Lft_Hand_IK").transform.position, ik.solvers.leftHand.IKPosition);
 		Assert.Equal(ik.solvers.leftHand.IKPosition, Play.Get<FullBodyBipedIK>("Basic_Rig_04").solver.leftHandEffector.position);
 
+		foreach (string part in new[] { "Hip_IK", "Neck_IK", "Rght_Hand_IK", "Lft_Knee_IK" }) {
+			Vector3 before = Play.Find(part).transform.position, p = Host.Point(new[] { "@" + part }, 0);
+			Play.Input("down @" + part, "move " + (p.x + 40) + " " + (p.y + 30), "up");
+			Assert.NotEqual(before, Play.Find(part).transform.position);
+		}
+		Assert.False(flags.Hip || flags.Neck || flags.Rght_Hand || flags.Lft_Knee);
+		Assert.Equal(Play.Find("Hip_IK").transform.position, ik.solvers.pelvis.positionConstraint.position);
+		Assert.Equal(Play.Find("Neck_IK").transform.position, ik.solvers.spine.IKPosition);
+		Assert.Equal(Play.Find("Rght_Hand_IK").transform.position, ik.solvers.rightHand.IKPosition);
+
+		Quaternion arm = Play.Find("Rght_Hand_Joint").transform.rotation, head = Play.Find("Head_Joint").transform.rotation;
+		Play.Input("down @Rght_Hand_Joint", "move 620 500", "up", "down @HeadHandle", "move 600 600", "up");
+		Assert.NotEqual(arm, Play.Find("Rght_Hand_Joint").transform.rotation);
+		Assert.NotEqual(head, Play.Find("Head_Joint").transform.rotation);
+		Assert.True(Play.Get<Save_Worm>("Save_Worm").saveFlag);
+
 		Quaternion neck = Play.Find("Neck_Joint").transform.rotation;
 		Play.Input("down @NeckHandle", "move 560 500", "up");
 		Assert.NotEqual(neck, Play.Find("Neck_Joint").transform.rotation);

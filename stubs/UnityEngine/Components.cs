@@ -21,16 +21,13 @@ namespace UnityEngine
 		internal Material(Material source) { name = source.name; color = source.color; shader = source.shader; }
 	}
 
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 
 	public enum TextureFormat { ARGB32 = 5, RGB24 = 3 }
 
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height) { }
 		public Texture2D(int width, int height, TextureFormat format, bool mipmap) : this(width, height) { }
 		// No pixels are kept: there is no frame buffer to read.
 		public void ReadPixels(Rect source, int destX, int destY) { }
@@ -149,7 +146,6 @@ namespace UnityEngine
 		// A scene's inspector value: the 2D screens use an orthographic camera.
 		public bool orthographic;
 		public float orthographicSize = 5f;
-		public float depth;
 
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
@@ -223,7 +219,7 @@ namespace UnityEngine
 		public static float dpi { get; internal set; }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
+	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
 	public static class Application
 	{
@@ -236,7 +232,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object message) { Player.Write(Text(message)); }
-		public static void Log(object message, Object context) { Log(message); }
 		public static void LogWarning(object message) { Player.Write("Warning: " + Text(message)); }
 		public static void LogWarning(object message, Object context) { LogWarning(message); }
 		public static void LogError(object message) { Player.Write("Error: " + Text(message)); }

@@ -74,7 +74,6 @@ namespace UnityEngine
 
 		public static bool Button(Rect position, string text) { return Clicked(position); }
 		public static bool Button(Rect position, Texture image) { return Clicked(position); }
-		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(position); }
 		public static bool Button(Rect position, Texture image, GUIStyle style) { return Clicked(position); }
 
 		public static void Label(Rect position, string text) { }

@@ -11,7 +11,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
@@ -231,10 +230,8 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float PI = (float)Math.PI;
-		public const float Deg2Rad = PI / 180f;
 		public const float Rad2Deg = 180f / PI;
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
 		public static float Acos(float f) { return (float)Math.Acos(f); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
@@ -329,21 +326,13 @@ namespace UnityEngine
 	{
 		internal static System.Random rng = new System.Random(1);
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}
 
 	public static class LayerMask
 	{
 		public static int NameToLayer(string name)
 		{
-			switch (name) {
-				case "Default": return 0;
-				case "TransparentFX": return 1;
-				case "Ignore Raycast": return 2;
-				case "Water": return 4;
-				case "UI": return 5;
-				default: return -1;
-			}
+			return name == "Default" ? 0 : name == "Ignore Raycast" ? 2 : -1;
 		}
 	}
 }

@@ -36,8 +36,6 @@ namespace UnityEngine
 		// Raised by Reset, so that replacements of outside code drop their state with the scene.
 		public static event Action onReset;
 
-		public static IEnumerable<GameObject> Objects { get { return objects.ToList(); } }
-
 		// Any object of the scene by name, active or not.
 		public static GameObject Find(string name) { return objects.FirstOrDefault(o => o.name == name); }
 
@@ -94,7 +92,7 @@ namespace UnityEngine
 			if (frameCount > 1) Time.time += frameTime;
 			Time.deltaTime = frameTime;
 			if (queued.Count > 0) queued.Dequeue()();
-			Input.current = fingers.Select(kv => new Touch { fingerId = kv.Key, position = kv.Value.position, deltaPosition = kv.Value.delta, deltaTime = frameTime, phase = kv.Value.phase }).ToArray();
+			Input.current = fingers.Select(kv => new Touch { position = kv.Value.position, deltaPosition = kv.Value.delta, deltaTime = frameTime, phase = kv.Value.phase }).ToArray();
 			if (Input.current.Length > 0) Input.pointer = Input.current[0].position;
 			Input.keys.Clear();
 			Input.keys.UnionWith(nextKeys);
