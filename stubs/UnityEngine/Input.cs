@@ -22,6 +22,7 @@ namespace UnityEngine
 	{
 		internal static Touch[] current = new Touch[0];
 		internal static Vector3 pointer;
+		internal static Vector2 pointerMove;
 		internal static readonly HashSet<string> keys = new HashSet<string>();
 
 		public static int touchCount { get { return current.Length; } }
@@ -38,12 +39,11 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button) { return button == 0 && (First == TouchPhase.Ended || First == TouchPhase.Canceled); }
 		public static bool GetMouseButton(int button) { return button == 0 && First != null && !GetMouseButtonUp(0); }
 
-		// Pointer movement in pixels times 0.1.
+		// Pointer movement in pixels times 0.1 (none on the frame a touch begins).
 		public static float GetAxis(string axisName)
 		{
-			if (current.Length == 0) return 0f;
-			if (axisName == "Mouse X") return current[0].deltaPosition.x * 0.1f;
-			if (axisName == "Mouse Y") return current[0].deltaPosition.y * 0.1f;
+			if (axisName == "Mouse X") return pointerMove.x * 0.1f;
+			if (axisName == "Mouse Y") return pointerMove.y * 0.1f;
 			return 0f;
 		}
 

@@ -46,7 +46,7 @@ namespace UnityEngine
 			foreach (GameObject o in objects.ToList()) MarkDestroyed(o);
 			objects.Clear(); pendingDestroy.Clear(); invokes.Clear(); messages.Clear(); coroutines.Clear();
 			queued.Clear(); fingers.Clear(); nextKeys.Clear(); log.Clear();
-			Input.current = new Touch[0]; Input.pointer = Vector3.zero; Input.keys.Clear();
+			Input.current = new Touch[0]; Input.pointer = Vector3.zero; Input.pointerMove = Vector2.zero; Input.keys.Clear();
 			PlayerPrefs.values.Clear();
 			GUI.skin = new GUISkin();
 			Random.rng = new System.Random(1);
@@ -93,7 +93,9 @@ namespace UnityEngine
 			Time.deltaTime = frameTime;
 			if (queued.Count > 0) queued.Dequeue()();
 			Input.current = fingers.Select(kv => new Touch { position = kv.Value.position, deltaPosition = kv.Value.delta, deltaTime = frameTime, phase = kv.Value.phase }).ToArray();
+			Vector3 before = Input.pointer;
 			if (Input.current.Length > 0) Input.pointer = Input.current[0].position;
+			Input.pointerMove = Input.current.Length > 0 && Input.current[0].phase != TouchPhase.Began ? (Vector2)(Input.pointer - before) : Vector2.zero;
 			Input.keys.Clear();
 			Input.keys.UnionWith(nextKeys);
 			nextKeys.Clear();
