@@ -211,13 +211,13 @@ public class GUITouchScroll : MonoBehaviour
 	}
 
 	/// <summary>
-	/// With a screen width of 1000, touch x 700, scroll 50 and margins 10 + 10, this gives 330, so
-	/// 100-wide rows give index 3.
+	/// With touch x 700, scroll 50 and margins 10 + 10, this gives 730, so 100-wide rows give
+	/// index 7.
 	/// </summary>
 	int xTouchToRowIndex(Vector2 touchPos)
 	{
-		// Touch and mouse are top left, GUI controls are bottom left
-		float xPos = Screen.width - touchPos.x;
+		// Touch x and GUI x both run from the left
+		float xPos = touchPos.x;
 		xPos += scrollPosition.x;
 		xPos -= windowMargin.x;
 		xPos -= listMargin.x;

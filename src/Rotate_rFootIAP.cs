@@ -89,8 +89,8 @@ public class Rotate_rFootIAP : MonoBehaviour {
 		
 		// The test looks twice the step ahead, so a drag stops short of the limit instead of
 		// landing on it.
-		if((hTotal - 2*h) < 40.0f  && (hTotal - 2*h) > -40.0f ) {
-			hTotal -= h;
+		if((hTotal + 2*h) < 40.0f  && (hTotal + 2*h) > -40.0f ) {
+			hTotal += h;
 			go.transform.Rotate(0, -h, 0, Space.Self);
 		}
 		else {}

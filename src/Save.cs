@@ -171,8 +171,7 @@ public class Save : MonoBehaviour {
 		
 		if (touch.phase == TouchPhase.Began && isFingerDown)
 		{
-			// Maps x to a row but counts from the right screen edge; the result is capped at
-			// numRows, not numRows - 1.
+			// Maps x to a row; the result is capped at numRows, not numRows - 1.
 			selected = xTouchToRowIndex(touch.position);
 			scrollVelocity = 0f;
 			
@@ -449,7 +448,7 @@ public class Save : MonoBehaviour {
 	int xTouchToRowIndex (Vector2 touchPos)
 	{
 		
-		float rowPos = Screen.width - touchPos.x;
+		float rowPos = touchPos.x;
 		rowPos += scrollPosition.x;
 		rowPos -= windowMargin.x;
 		rowPos -= listMargin.x;

@@ -75,11 +75,11 @@ public class SaveOld1 : MonoBehaviour {
 		for (var a = 0; a < 4; a++) {
 			toggle[a] = false;
 		}
-		// Every slot starts filled. Loading a frame that was never saved reads zero vectors and
-		// moves the IK handles to the world origin.
+		// Every slot starts filled, and frame 1 holds the starting pose.
 		for (var p = 0; p < 100; p++) { 
 			saveArray[p] = new SaveArray();
 		} 
+		SaveToTimeline(1);
 	}
 
 	void Update(){
@@ -173,17 +173,18 @@ public class SaveOld1 : MonoBehaviour {
 			// At the last frame, stepping forward appends one: saveNo=3 and currentSlot=3 both
 			// become 4, and the live pose is saved to slot 4. Otherwise only currentSlot rises and
 			// the stored frame is loaded.
-			if(currentSlot == saveNo){
+			bool appended = currentSlot == saveNo;
+			if(appended){
 				saveNo++;
 			}
 			if(currentSlot <= saveNo){
 				currentSlot++;
 			}
 
-			if(currentSlot == saveNo){
+			if(appended){
 				save();
 			}
-			if(currentSlot <saveNo){
+			else{
 				load(currentSlot);
 				if(shadowObj[currentSlot+2]!=null){
 					shadowObj[currentSlot+2].SetActive(true);

@@ -37,6 +37,7 @@ public class ShuttleJog : MonoBehaviour
 		center = GetComponent<Renderer>().bounds.center;
 		r = GetComponent<Renderer>().bounds.extents;
 		dotScale = dot.transform.localScale;
+		current = dot.GetComponent<Renderer> ().material;
 		sj_off =GetComponent <SpriteRenderer> ().sprite;
 		if (!sj_on) {
 			sj_on = sj_off;
@@ -90,6 +91,7 @@ public class ShuttleJog : MonoBehaviour
 			prevSlotNo1=slotNo;
 			prevSlotNo=slotNo;
 			touch =  Camera.main.ScreenToWorldPoint (new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,0));
+			touch.z = 1f;
 			if(!innerDot.GetComponent<Renderer>().bounds.Contains(touch) && rotate){
 				touch.z=0f;
 				b = touch - GetComponent<Renderer> ().bounds.center;

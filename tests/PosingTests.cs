@@ -210,6 +210,20 @@ public class PosingTests
 		Assert.Equal(20, Play.Find("Jaw_Joint").transform.localEulerAngles.x, 3);
 	}
 
+	// The inner dot holds the dial: a press there turns nothing, nor does a drag across it.
+	[Fact]
+	public void DialsInnerDotHoldsIt()
+	{
+		Play.Scene("worm");
+		Play.Input("tap 1000 380", "down @innerDot", "up");
+		Assert.Equal("dotted", Play.Find("dot").renderer.material.name);
+		Play.Input("down @dot", "move @innerDot");
+		Assert.True(Play.Logged("inside Circle"));
+		Assert.Equal(0, Play.Find("ShuttleJog").transform.eulerAngles.z, 3);
+		Play.Input("up");
+		Assert.Equal("dotted", Play.Find("dot").renderer.material.name);
+	}
+
 	[Fact]
 	public void TicksResetHideSpritesAndCrossesClose()
 	{

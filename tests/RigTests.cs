@@ -31,6 +31,11 @@ public class RigTests
 		Assert.Equal(2, Timeline.currentSlot);
 		Assert.Equal(start, foot.position);
 		Assert.Equal(start, Play.Get<BipedIK>("Basic_Rig_04").solvers.rightFoot.IKPosition);
+		Play.Input("tap 80 384");
+		Assert.Equal(start, foot.position);
+		Play.Input("tap 1000 384", "tap 1000 384");
+		Assert.Equal(3, Timeline.saveNo);
+		Assert.Equal(moved, foot.position);
 		Play.Input("tap 940 30", "wait 0.3");
 		Assert.Equal(3, Timeline.currentSlot);
 		Assert.Equal(moved, foot.position);

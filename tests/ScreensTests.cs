@@ -55,6 +55,7 @@ public class ScreensTests
 		Assert.Equal("Current Frame:0", Play.Get<GUIText>("slotNo").text);
 		Play.Input("tap 180 40");
 		Assert.True(Play.Logged("Player mouse-clicked on row 1"));
+		Assert.True(Play.Logged("Player selected row 1"));
 		Assert.Equal(posed, hand.position);
 		Play.Input("tap 1000 150");
 		Assert.Equal(rest, hand.position);
@@ -86,8 +87,9 @@ public class ScreensTests
 		Assert.Equal(1, PlayerPrefs.GetInt("sceneSplash"));
 		Assert.Equal(2, Player.log.Count(l => float.TryParse(l, out float _)));
 		Play.Input("tap 100 60");
-		Assert.True(Play.Logged("Player selected row 9"));
+		Assert.True(Play.Logged("Player selected row 0"));
 		Assert.True(Play.Logged("Player mouse-clicked on row 0"));
+		Assert.False(Play.Logged("row 9"));
 		Play.Input("tap 100 420");
 		Assert.True(Play.Logged("BP"));
 		Play.Input("tap 60 720", "key space");

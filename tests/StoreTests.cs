@@ -208,9 +208,18 @@ public class StoreTests
 	}
 
 	[Fact]
-	public void MenuPreviewMovesInsideThePanelAndStopsAtItsSides()
+	public void MenuPreviewTurnsAndMovesInsideThePanelAndStopsAtItsSides()
 	{
 		Play.Scene("menu");
+		// The foot stops short of its ±40 yaw on every press.
+		Transform foot = Play.Find("Left_Foot_Joint").transform;
+		for (int press = 0; press < 2; press++) {
+			Play.Input("down @RLFootHandle");
+			for (int x = 808; x < 1900; x += 40) Play.Input("move " + x + " 100");
+			Play.Input("up");
+			Assert.InRange(foot.localEulerAngles.y, 320, 340);
+		}
+
 		Transform hand = Play.Find("Lft_Hand_IK").transform;
 		Vector3 start = hand.position;
 		Play.Input("down @Lft_Hand_IK", "move 720 700", "up");
