@@ -147,6 +147,10 @@ public static class Host
 				result = Show(w[1], w.Length > 2 ? w[2] : null);
 				break;
 			case "pref":
+				if (w.Length > 2) {
+					PlayerPrefs.SetInt(w[1], (int)Number(w[2]));
+					Player.Frame();
+				}
 				string s = PlayerPrefs.GetString(w[1]);
 				result = w[1] + " = " + (s != "" ? s : PlayerPrefs.GetInt(w[1]).ToString());
 				break;

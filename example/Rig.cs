@@ -1,12 +1,13 @@
 // The prototype rig (jobs 13, 16, 17 and 18): the figure "Basic_Rig_04" with its joints and IK
 // handles, the old timeline SaveOld1 with its preset (test) and Reset, the parts dragged while
-// their flags are set, the keyboard and ray tests, and the cameras and followers.
+// their flags are set, the keyboard and ray tests, and the cameras and followers. The hands scene
+// is the rig with the two hand tests, which put the left hand at every touch.
 using RootMotion.FinalIK;
 using UnityEngine;
 
 public static partial class Scenes
 {
-	static void RigScene()
+	static void RigScene(bool hands)
 	{
 		Camera cam = MainCamera(false);
 		// The figure stands 8.3 in front of the camera, the depth the drag scripts put the touch
@@ -67,17 +68,20 @@ public static partial class Scenes
 		fullBody.solver.leftHandEffector.position = lh.transform.position;
 
 		// The flags, all set so that the first drag of each part works; the left arm's flag
-		// (collision2 on the camera) lets leftarmtouch drag Target; the hand tests.
+		// (collision2 on the camera) lets leftarmtouch drag Target; in the hands scene, the hand
+		// tests.
 		GlobalVariables1 flags = Obj("GlobalVariables1").AddComponent<GlobalVariables1>();
 		flags.Lft_Hand = flags.Lft_Foot = flags.Rght_Hand = flags.Rght_Foot = true;
 		flags.Head = flags.Neck = flags.Hip = flags.Lft_Knee = true;
 		Obj("GlobalVariables").AddComponent<GlobalVariables>();
 		cam.gameObject.AddComponent<collision2>();
 		Handle("Target", null, -3.5f, 2.5f, -2).AddComponent<leftarmtouch>();
-		Obj("lftArmtest").AddComponent<lftArmtest>().ik = fullBody;
-		LftArmBipedIKTest handTest = Obj("LftArmBipedIKTest").AddComponent<LftArmBipedIKTest>();
-		handTest.ik = fullBody;
-		handTest.bik = ik;
+		if (hands) {
+			Obj("lftArmtest").AddComponent<lftArmtest>().ik = fullBody;
+			LftArmBipedIKTest handTest = Obj("LftArmBipedIKTest").AddComponent<LftArmBipedIKTest>();
+			handTest.ik = fullBody;
+			handTest.bik = ik;
+		}
 
 		// The old timeline with its texts, its preset (test) and Reset; and the posing screen's
 		// timeline, off, that only takes Rotate's saveFlag.

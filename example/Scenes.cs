@@ -6,7 +6,7 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-	public static readonly string[] names = { "worm", "penguin", "robot", "menu", "rig", "timeline", "save1", "widgets", "fingerprint", "fingerprint2" };
+	public static readonly string[] names = { "worm", "penguin", "robot", "menu", "rig", "hands", "timeline", "save1", "widgets", "fingerprint", "fingerprint2" };
 
 	// Empties the player and builds the named scene (1024 x 768); the first frame is left to run.
 	public static void Build(string name)
@@ -17,7 +17,8 @@ public static partial class Scenes
 			case "penguin": BipedScene(true); break;
 			case "robot": BipedScene(false); break;
 			case "menu": MenuScene(); break;
-			case "rig": RigScene(); break;
+			case "rig": RigScene(false); break;
+			case "hands": RigScene(true); break;
 			case "timeline": TimelineScene(); break;
 			case "save1": Save1Scene(); break;
 			case "widgets": WidgetsScene(); break;

@@ -137,7 +137,9 @@ public static partial class Scenes
 		close.AddComponent<BoxCollider2D>().size = new Vector2(0.4f, 0.4f);
 		close.AddComponent<IAP_Window>().sppr = new Sprite { name = "background" };
 
-		GameObject spin = Obj("IAPRotate");
+		// The spin's box goes with the window; iapRotate.Start fits it over the panel in world
+		// terms, so the object sits at the world origin.
+		GameObject spin = Obj("IAPRotate", root, -3.5f, -1.5f, 3);
 		spin.AddComponent<BoxCollider>();
 		iapRotate rotate = spin.AddComponent<iapRotate>();
 		if (menu) RobotPreview(root, rotate);

@@ -131,7 +131,7 @@ public class Save_Worm : MonoBehaviour {
 	}
 
 	public void PrevframeDial(int slot){
-		show(slot);
+		NextFrameDial(slot, 0);
 	}
 
 	/// <summary>

@@ -208,6 +208,14 @@ public class PosingTests
 		Save.NextFrameDial(Save.saveNo + 1, 3);
 		Assert.Equal(1, Save.currentSlot);
 		Assert.Equal(20, Play.Find("Jaw_Joint").transform.localEulerAngles.x, 3);
+
+		// A drag straight out from the dot on the last frame leaves the dial at z 0: frame 1.
+		Play.Input("tap 947 30", "wait 0.3", "down @dot", "move 896 300", "up");
+		Assert.Equal(1, Save.currentSlot);
+		Play.Input("tap 1000 380", "tap 947 30", "wait 0.3");
+		Assert.False(Save.play);
+		Assert.Equal(3, Save.saveNo);
+		Assert.False(Play.Logged("Exception"));
 	}
 
 	// The inner dot holds the dial: a press there turns nothing, nor does a drag across it.

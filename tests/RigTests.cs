@@ -23,8 +23,9 @@ public class RigTests
 		Assert.Equal(0.2f, ghost.transform.GetChild(1).renderer.material.color.a, 3);
 		Assert.Equal(1, Play.Find("Rght_Foot_IK").renderer.material.color.a, 3);
 
-		Play.Input("down @Rght_Foot_IK", "move 600 150", "up", "tap 1000 384");
-		Vector3 moved = foot.position;
+		Play.Input("down @Rght_Foot_IK", "move 600 150", "up", "down @Lft_Hand_IK", "move 300 600", "up");
+		Vector3 moved = foot.position, hand = Play.Find("Lft_Hand_IK").transform.position;
+		Play.Input("tap 1000 384");
 		Assert.NotEqual(start, moved);
 		Assert.Equal(3, Timeline.saveNo);
 		Play.Input("tap 80 384");
@@ -39,6 +40,7 @@ public class RigTests
 		Play.Input("tap 940 30", "wait 0.3");
 		Assert.Equal(3, Timeline.currentSlot);
 		Assert.Equal(moved, foot.position);
+		Assert.Equal(hand, Play.Find("Lft_Hand_IK").transform.position);
 
 		Play.Input("call Save test load");
 		Assert.Equal(3, Timeline.saveNo);
@@ -68,11 +70,6 @@ public class RigTests
 		Vector3 kept = foot.position;
 		Play.Input("down @Lft_Foot_IK", "move 450 250", "up");
 		Assert.Equal(kept, foot.position);
-
-		// The hand tests put the left hand's target at every touch.
-		Play.Near(Camera.main.ScreenToWorldPoint(new Vector3(450, 250, 8.3f)), Play.Find("Lft_Hand_IK").transform.position);
-		Assert.Equal(Play.Find("Lft_Hand_IK").transform.position, ik.solvers.leftHand.IKPosition);
-		Assert.Equal(ik.solvers.leftHand.IKPosition, Play.Get<FullBodyBipedIK>("Basic_Rig_04").solver.leftHandEffector.position);
 
 		foreach (string part in new[] { "Hip_IK", "Neck_IK", "Rght_Hand_IK", "Lft_Knee_IK" }) {
 			Vector3 before = Play.Find(part).transform.position, p = Host.Point(new[] { "@" + part }, 0);
@@ -106,6 +103,14 @@ public class RigTests
 		Assert.NotEqual(rest.x, target.position.x, 2);
 		Play.Input("up");
 		Assert.False(Play.Get<GlobalVariables>("GlobalVariables").leftArm);
+
+		// The hand tests put the left hand's target at every touch.
+		Play.Scene("hands");
+		ik = Play.Get<BipedIK>("Basic_Rig_04");
+		Play.Input("down 450 250", "up");
+		Play.Near(Camera.main.ScreenToWorldPoint(new Vector3(450, 250, 8.3f)), Play.Find("Lft_Hand_IK").transform.position);
+		Assert.Equal(Play.Find("Lft_Hand_IK").transform.position, ik.solvers.leftHand.IKPosition);
+		Assert.Equal(ik.solvers.leftHand.IKPosition, Play.Get<FullBodyBipedIK>("Basic_Rig_04").solver.leftHandEffector.position);
 	}
 
 	[Fact]

@@ -96,9 +96,9 @@ public class ScreensTests
 		Assert.Equal(2, Player.log.Count(l => l == "OpenURL: http://www.takohi.com/use-simple-ik-on-unity/"));
 
 		GUITouchScroll scroll = Play.Get<GUITouchScroll>("GUITouchScroll");
-		Play.Input("down 500 60", "move 400 60", "up");
+		Play.Input("down 400 60", "move 500 60", "up");
 		float flung = scroll.scrollPosition.x;
-		Assert.Equal(-100, flung, 3);
+		Assert.Equal(36.48f, flung, 2);
 		Play.Input("wait 0.1");
 		Assert.NotEqual(flung, scroll.scrollPosition.x);
 	}

@@ -90,6 +90,8 @@ public class StoreTests
 		Assert.False(Play.Find("IAPWindow").activeSelf);
 		Assert.Null(GameObject.FindWithTag("IAPClone"));
 		Assert.False(Play.Find("colliderPlane").activeSelf);
+		Play.Input("down 865 537", "move 900 537", "up");
+		Assert.False(Play.Logged("Exception"));
 	}
 
 	[Fact]
@@ -197,13 +199,11 @@ public class StoreTests
 	public void BuyWhatThreeOrFourBuysWithoutTheGate()
 	{
 		Play.Scene("menu");
-		PlayerPrefs.SetInt("BuyWhat", 4);
-		Play.Input("wait 0.02");
+		Play.Input("pref BuyWhat 4");
 		Assert.True(Play.Logged("BUYING A ROBOT"));
 		Assert.True(Play.Logged("Purchase failed:: " + FingerPrintIntegrate.ROBOT_ID));
 		Assert.Equal(0, PlayerPrefs.GetInt("BuyWhat"));
-		PlayerPrefs.SetInt("BuyWhat", 3);
-		Play.Input("wait 0.02");
+		Play.Input("pref BuyWhat 3");
 		Assert.True(Play.Logged("BUYING A PENGUIN"));
 	}
 
