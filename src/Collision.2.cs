@@ -33,7 +33,7 @@ public class Collision : MonoBehaviour {
 			Debug.Log("Mouse pressed");
 			// The ray starts at the first touch; hits beyond 200 units count as a miss and start a
 			// rotation.
-			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
 			//Screen point to ray is used to create a ray that starts on the camera and travels towards the detected touch point on the screen.
 

@@ -34,8 +34,8 @@ public class Hip : MonoBehaviour {
 			
 			// The depth of 8.3 puts the touch point 8.3 units in front of the camera. Only x and y
 			// are used, and Hip_IK keeps its z.
-			Vector3 w = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,8.3f));
-			Vector3 go1 = new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,8.3f);
+			Vector3 w = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,8.3f));
+			Vector3 go1 = new Vector3(Input.mousePosition.x,Input.mousePosition.y,8.3f);
 			
 			go.transform.position = new Vector3(w.x,w.y,go.transform.position.z);
 				

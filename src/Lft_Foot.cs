@@ -22,7 +22,7 @@ public class Lft_Foot : MonoBehaviour {
 		if(gv.GetComponent<GlobalVariables1>().Lft_Foot==true)
 		{
 			// Maps the touch to 8.3 units in front of the camera. The target keeps its world z.
-			Vector3 w = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,8.3f));
+			Vector3 w = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,8.3f));
 			go.transform.position = new Vector3(w.x,w.y,go.transform.position.z);
 			// The solver's target is set again on every drag frame from Lft_Foot_IK.
 			bipedIK.solvers.leftFoot.SetIKPosition(go.transform.position);

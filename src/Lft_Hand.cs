@@ -26,7 +26,7 @@ public class Lft_Hand : MonoBehaviour {
 		{
 			// Maps the touch to 8.3 units in front of the camera. Only x and y change on
 			// Lft_Hand_IK.
-			Vector3 w = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,8.3f));
+			Vector3 w = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,8.3f));
 			go.transform.position = new Vector3(w.x,w.y,go.transform.position.z);
 			// Assigns the solver's target directly, so the hand follows Lft_Hand_IK while
 			// dragging.

@@ -18,7 +18,7 @@ public class Lft_Knee : MonoBehaviour {
 		
 		if(gv.GetComponent<GlobalVariables1>().Lft_Knee==true)
 		{
-			Vector3 w = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,8.3f));
+			Vector3 w = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,8.3f));
 			// Moves only the Lft_Knee_IK object at touch depth 8.3. This script sets no solver
 			// value.
 			go.transform.position = new Vector3(w.x,w.y,go.transform.position.z);

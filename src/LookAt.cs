@@ -32,7 +32,7 @@ public class LookAt : MonoBehaviour {
 	void OnMouseDrag(){ 
 		if (Input.touchCount<2 && isTouching) {
 			// Touch is projected 25 units in front of the camera.
-			Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3 (Input.GetTouch (0).position.x, Input.GetTouch (0).position.y,25f));
+			Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3 (Input.mousePosition.x, Input.mousePosition.y,25f));
 			setPos (p);
 		}
 	}

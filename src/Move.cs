@@ -83,7 +83,7 @@ public class Move : MonoBehaviour {
 	
 	void OnMouseDown()
 	{
-		// Only single-finger drags count. GetTouch(0) below needs at least one active touch.
+		// Only single-finger drags count, or the mouse.
 		if(Input.touchCount < 2)
 		{
 			isTouching = true;
@@ -103,7 +103,7 @@ public class Move : MonoBehaviour {
 			
 			// Depth 25 puts touches on a fixed plane in front of the camera. Drag frames use the
 			// same depth, so the differences between touches stay consistent.
-			first_touch = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y, 25));
+			first_touch = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, 25));
 			
 			if(cplane.renderer.materials.Length > 1)
 			{
@@ -126,7 +126,7 @@ public class Move : MonoBehaviour {
 		if(Input.touchCount < 2 && isTouching == true)
 		{
 			
-			p = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y, 25));
+			p = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, 25));
 			Vector3 p2 = p;
 			
 			if(go.name.Equals("Lft_Foot_IK"))
@@ -216,11 +216,11 @@ public class Move : MonoBehaviour {
 					temp.y = realHip.transform.position.y;
 				}
 				
-				else if(Input.GetTouch(0).position.y < Screen.height)
+				else if(Input.mousePosition.y < Screen.height)
 				{
 					// The shadow is only rescaled while the finger is in the top part of the
 					// screen, above height/1.8 (about 56%).
-					if(Input.GetTouch(0).position.y >= Screen.height/1.8f)
+					if(Input.mousePosition.y >= Screen.height/1.8f)
 					{
 						shadowPt = Camera.main.WorldToScreenPoint(realHip.transform.position);
 						// Turns the hip's screen height into a scale factor. A hip at 81% of

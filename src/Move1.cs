@@ -68,7 +68,7 @@ public class Move1 : MonoBehaviour {
 	{
 		if(Input.touchCount < 2)
 		{
-			p = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y, 25));
+			p = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, 25));
 			// oldP is the last accepted finger position, used to undo a hip move that leaves the
 			// panel.
 			oldP = p;
@@ -85,7 +85,7 @@ public class Move1 : MonoBehaviour {
 			cplane.renderer.material = glow;
 			m = cplane.renderer.materials;
 			
-			first_touch = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y, 25));
+			first_touch = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, 25));
 			
 			if(cplane.renderer.materials.Length > 1)
 			{
@@ -105,8 +105,8 @@ public class Move1 : MonoBehaviour {
 	{
 		if(Input.touchCount < 2 && isTouching == true)
 		{
-			p = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y, 25));
-			Vector3 iP = iaC.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y, 25));
+			p = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, 25));
+			Vector3 iP = iaC.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, 25));
 			
 			// The touch must lie within a box around the panel centre: 10% of its height below to
 			// 38% above, 37.5% of its width left to 35% right. Touches outside do not update
@@ -158,9 +158,9 @@ public class Move1 : MonoBehaviour {
 								
 								float t2 = Input.GetAxis("Mouse Y");
 								
-								if(Input.GetTouch(0).position.y < Screen.height)
+								if(Input.mousePosition.y < Screen.height)
 								{
-									if(Input.GetTouch(0).position.y >= Screen.height/1.8f)
+									if(Input.mousePosition.y >= Screen.height/1.8f)
 									{
 										v += t2;
 									}

@@ -36,7 +36,7 @@ public class Neck : MonoBehaviour {
 		if(gv.GetComponent<GlobalVariables1>().Neck == true)
 		{
 			// Depth 5 sets how far from the camera the touch lands.
-			Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y, 5  ));
+			Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, 5  ));
 			
 			go.transform.position = new Vector3(p.x, p.y, go.transform.position.z);
 			// The handle and the spine target are set to the same point, keeping the two together.

@@ -32,7 +32,7 @@ public class Rght_Foot : MonoBehaviour {
 		if(gv.GetComponent<GlobalVariables1>().Rght_Foot == true)
 		{
 			// Depth 8.3 sets how far from the camera the touch lands.
-			Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y, 8.3f  ));
+			Vector3 p = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y, 8.3f  ));
 			
 			go.transform.position = new Vector3(p.x, p.y, go.transform.position.z);
 			// The foot keeps its handle's z, so dragging moves it only in x and y.

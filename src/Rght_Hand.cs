@@ -25,10 +25,9 @@ public class Rght_Hand : MonoBehaviour
 
 	void OnMouseDrag() {
 		if(gv.GetComponent<GlobalVariables1>().Rght_Hand){
-			// Reads touch 0, so this needs an active touch; a plain mouse drag with no touch would
-			// fail here.
-			Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x, 
-			                                                          Input.GetTouch(0).position.y, 8.3f));
+			// Reads the pointer, which a touch or a plain mouse drag moves.
+			Vector3 pos = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, 
+			                                                          Input.mousePosition.y, 8.3f));
 			go.transform.position = new Vector3(pos.x,pos.y,go.transform.position.z);
 			// The solver target gets the same x, y and kept z as the handle so both stay together.
 			bik.solvers.rightHand.IKPosition = new Vector3(pos.x,pos.y,go.transform.position.z);

@@ -57,7 +57,7 @@ public class ShuttleJog : MonoBehaviour
 			// b are measured in the XY plane only.
 			a = dot.GetComponent<Renderer> ().bounds.center - GetComponent<Renderer> ().bounds.center;
 			a.z=0;
-			touch=Camera.main.ScreenToWorldPoint(new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,0));
+			touch=Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x,Input.mousePosition.y,0));
 			touch.z = 1f;
 			// A press inside the inner dot turns rotation off for this whole drag.
 			if (innerDot.GetComponent<Renderer> ().bounds.Contains (touch)) {
@@ -90,7 +90,7 @@ public class ShuttleJog : MonoBehaviour
 			a.z=0;
 			prevSlotNo1=slotNo;
 			prevSlotNo=slotNo;
-			touch =  Camera.main.ScreenToWorldPoint (new Vector3(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y,0));
+			touch =  Camera.main.ScreenToWorldPoint (new Vector3(Input.mousePosition.x,Input.mousePosition.y,0));
 			touch.z = 1f;
 			if(!innerDot.GetComponent<Renderer>().bounds.Contains(touch) && rotate){
 				touch.z=0f;

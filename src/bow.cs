@@ -19,7 +19,7 @@ public class bow : MonoBehaviour {
 		}
 		
 		if(Input.GetMouseButtonDown(0)) {
-			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			if(Physics.Raycast(ray, 100))
 				print("Hit something");
 				

@@ -23,7 +23,7 @@ public class collision : MonoBehaviour {
 	void Selection(){
 		//OnMouse Click Event
 		if (Input.GetKeyDown(KeyCode.Mouse0)){
-			ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			Debug.Log ("mouse down ");
 			if(Physics.Raycast(ray, out hit))
 			{

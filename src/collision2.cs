@@ -15,7 +15,7 @@ public class collision2 : MonoBehaviour {
 	/// </summary>
 	void Update () {
 		if(Input.GetMouseButtonDown(0)) {
-			Ray ray = Camera.main.ScreenPointToRay(Input.GetTouch(0).position);
+			Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			RaycastHit hit = new RaycastHit();
 			if(Physics.Raycast(ray, out hit, 100)){
 				Debug.Log("ray cast");
@@ -44,8 +44,8 @@ public class collision2 : MonoBehaviour {
 				go= GameObject.Find("Target");
 				Vector3 pos = camera.ScreenToWorldPoint(
 					new Vector3(
-						Input.GetTouch(0).position.x,
-						Input.GetTouch(0).position.y,
+						Input.mousePosition.x,
+						Input.mousePosition.y,
 						8.3f 
 
 						)

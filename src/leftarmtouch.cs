@@ -24,8 +24,8 @@ public class leftarmtouch : MonoBehaviour {
 			
 			Vector3 pos = Camera.main.ScreenToWorldPoint (
 					new Vector3 (
-				Input.GetTouch (0).position.x,
-				Input.GetTouch (0).position.y,
+				Input.mousePosition.x,
+				Input.mousePosition.y,
 				8.3f 
 				)
 					);

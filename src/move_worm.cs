@@ -63,7 +63,7 @@ public class move_worm : MonoBehaviour {
 			
 			// The depth of 55 has to match the one used in MoveHip, or the drag deltas would be
 			// measured on different planes.
-			first_touch = Camera.main.ScreenToWorldPoint (new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 55.0f));
+			first_touch = Camera.main.ScreenToWorldPoint (new Vector3(Input.mousePosition.x, Input.mousePosition.y, 55.0f));
 		}
 	}
 	
@@ -75,7 +75,7 @@ public class move_worm : MonoBehaviour {
 	}
 
 	private void MoveHip() {
-		p = Camera.main.ScreenToWorldPoint (new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 55.0f));
+		p = Camera.main.ScreenToWorldPoint (new Vector3(Input.mousePosition.x, Input.mousePosition.y, 55.0f));
 
 
 		Vector3 new1 = p;

@@ -45,7 +45,7 @@ public class spine : MonoBehaviour {
 			save.GetComponent<Save_Worm> ().saveFlag = true;
 
 			// The depth of 25 must match the one in OnMouseDrag so deltas stay on a single plane.
-			first_touch = Camera.main.ScreenToWorldPoint (new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 25.0f));
+			first_touch = Camera.main.ScreenToWorldPoint (new Vector3(Input.mousePosition.x, Input.mousePosition.y, 25.0f));
 		}
 	}
 	
@@ -53,7 +53,7 @@ public class spine : MonoBehaviour {
 		
 		if(Input.touchCount < 2 && isTouching) {
 		
-			p = Camera.main.ScreenToWorldPoint (new Vector3(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y, 25.0f));
+			p = Camera.main.ScreenToWorldPoint (new Vector3(Input.mousePosition.x, Input.mousePosition.y, 25.0f));
 
 			Vector3 new1 = p;
 			// Apply the finger delta since the last event, so the target keeps its offset from the
