@@ -23,9 +23,10 @@ public class LftArmBipedIKTest : MonoBehaviour {
 	
 	
 	/// <summary>
-	/// Each frame, the hand target follows the first touch. This needs at least one active touch.
+	/// Each frame, the hand target follows the first touch. Frames without a touch leave it.
 	/// </summary>
 	void LateUpdate() {
+		if (Input.touchCount == 0) return;
 		Vector3 pos = Camera.main.ScreenToWorldPoint(
 			new Vector3(
 				Input.GetTouch(0).position.x,

@@ -21,9 +21,10 @@ public class lftArmtest : MonoBehaviour {
 
 	/// <summary>
 	/// Each frame, the left hand effector is set to the first touch projected 8.3 units from the
-	/// camera. This needs an active touch.
+	/// camera. Frames without a touch leave it.
 	/// </summary>
 	void LateUpdate() {
+		if (Input.touchCount == 0) return;
 		Vector3 pos = Camera.main.ScreenToWorldPoint(
 			new Vector3(
 				Input.GetTouch(0).position.x,

@@ -106,6 +106,7 @@ public class RigTests
 
 		// The hand tests put the left hand's target at every touch.
 		Play.Scene("hands");
+		Assert.False(Play.Logged("Exception"));
 		ik = Play.Get<BipedIK>("Basic_Rig_04");
 		Play.Input("down 450 250", "up");
 		Play.Near(Camera.main.ScreenToWorldPoint(new Vector3(450, 250, 8.3f)), Play.Find("Lft_Hand_IK").transform.position);
