@@ -54,10 +54,10 @@ public class GUITouchScroll : MonoBehaviour
 				float t =  (Time.time - timeTouchPhaseEnded) / inertiaDuration;
 
 				// Bounce back at either end of the list
-				if(scrollPosition.x <= 0.0f || scrollPosition.x >= numRows*rowSize.x - listSize.x)
+				if((scrollPosition.x <= 0.0f && scrollVelocity < 0.0f) || (scrollPosition.x >= numRows*rowSize.x - listSize.x && scrollVelocity > 0.0f))
 				{
 					// At or past either end, e.g. beyond 400 for 10 rows of 100 in a 600-wide
-					// list, the velocity flips each frame it stays there.
+					// list, a velocity that points outward flips.
 					scrollVelocity = - scrollVelocity;
 				}
 

@@ -40,8 +40,7 @@ public class Save : MonoBehaviour {
 	public Texture temp;
 	public Object obj;
 	/// <summary>
-	/// Fixed at 20 frames, matching snapshotArray and timeline; saving past 20 would index out of
-	/// range.
+	/// Fixed at 20 frames, matching snapshotArray and timeline; Save stops at 20.
 	/// </summary>
 	public SaveArray[] saveArray = new SaveArray[20];
     
@@ -146,14 +145,14 @@ public class Save : MonoBehaviour {
 	void Update () {
 
 		// With no single touch, any fling keeps gliding and slows to zero over inertiaDuration. At
-		// the ends the velocity sign flips each frame while outside, which makes it bounce back.
+		// the ends a velocity that points outward flips, which makes it bounce back.
 		if (Input.touchCount != 1) 
 		{
 			selected = -1;
 			if (scrollVelocity != 0f)
 			{	
 				float t = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
-				if (scrollPosition.x <= 0 || scrollPosition.x >= (((float)numRows * rowSize.x - listSize.x)))
+				if ((scrollPosition.x <= 0 && scrollVelocity < 0) || (scrollPosition.x >= (((float)numRows * rowSize.x - listSize.x)) && scrollVelocity > 0))
 					scrollVelocity = -scrollVelocity;
 				
 				// Eases linearly from the release velocity: t = 0.5 gives half speed.
@@ -236,7 +235,7 @@ public class Save : MonoBehaviour {
 		GUI.Window(0, windowRect, DoWindow, "Timeline");
 
 		//Integrated with temp slider
-		float d = saveNo - 1;
+		float d = Mathf.Max(saveNo - 1, 0);
 		GUI.skin = skin; 
 		hSliderValue = GUI.HorizontalSlider(new Rect(14, Screen.height - 110, 550, 30), myhSliderValue, 0.0f, d, "Slider3", "Slider3Thumb");
 		// Cut to whole frames so a move loads only when the frame index changes.
@@ -253,16 +252,17 @@ public class Save : MonoBehaviour {
 		//save button
 		if(GUI.Button(new Rect(10,10,(Screen.width/7), (Screen.height/20)),"Save"))
 		{
-			// Saving at the end, or before any pick, appends a frame and moves the pointer one
-			// past it. Otherwise it overwrites the frame at the pointer.
-			if(currentSlot == saveNo || currentSlot == -1) 
+			// Saving at or past the end, or before any pick, appends a frame and moves the pointer
+			// one past it. Otherwise it overwrites the frame at the pointer. A full timeline of 20
+			// takes no more.
+			if((currentSlot >= saveNo || currentSlot == -1) && saveNo < saveArray.Length) 
 			{
 				SaveToTimeline (saveNo);
 				saveNo++;
 				currentSlot = saveNo;
 				slotNo.guiText.text = "Current Frame:" + currentSlot.ToString();
 				maxSlot.guiText.text = "Total Frames:" + saveNo.ToString();
-			}else{
+			}else if(currentSlot < saveNo){
 				SaveToTimeline (currentSlot);
 			}
 			Debug.Log(saveNo);

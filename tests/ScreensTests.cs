@@ -42,7 +42,7 @@ public class ScreensTests
 		Play.Scene("timeline");
 		Transform hand = Play.Find("Lft_Hand_IK").transform;
 		Vector3 rest = hand.position;
-		Play.Input("tap 100 740");
+		Play.Input("tap 600 40", "tap 100 740");
 		Assert.Equal("Total Frames:1", Play.Get<GUIText>("maxSlot").text);
 		Assert.IsType<Texture2D>(Play.Get<Save>("Save").temp);
 		Play.Input("down @Lft_Hand_IK", "move 300 600", "up", "tap 100 740");
@@ -66,6 +66,11 @@ public class ScreensTests
 		float flung = Play.Get<Save>("Save").scrollPosition.x;
 		Play.Input("wait 0.1");
 		Assert.NotEqual(flung, Play.Get<Save>("Save").scrollPosition.x);
+
+		Play.Scene("timeline");
+		Play.Input(Enumerable.Repeat("tap 100 740", 21).ToArray());
+		Assert.Equal("Total Frames:20", Play.Get<GUIText>("maxSlot").text);
+		Assert.False(Play.Logged("Exception"));
 	}
 
 	[Fact]
