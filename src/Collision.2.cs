@@ -50,7 +50,7 @@ public class Collision : MonoBehaviour {
 				Debug.Log("ray cast");
 				Debug.Log(hit.collider.name);
 				Debug.Log(hit.distance);
-				Debug.DrawLine(ray.direction,hit.point);
+				Debug.DrawLine(ray.origin,hit.point);
 
 			}
 			else{

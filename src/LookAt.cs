@@ -43,7 +43,7 @@ public class LookAt : MonoBehaviour {
 			// Any press marks the pose as changed on Save_Worm.
 			save.GetComponent<Save_Worm> ().saveFlag = true;
 			GetComponent <SpriteRenderer> ().sprite = sj_on;
-			GetComponent <SpriteRenderer> ().color = new Color (135f, 236f, 14f, 137f);
+			GetComponent <SpriteRenderer> ().color = new Color (135f/255f, 236f/255f, 14f/255f, 137f/255f);
 		}
 	}
 	void OnMouseUp(){

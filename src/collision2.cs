@@ -21,7 +21,7 @@ public class collision2 : MonoBehaviour {
 				Debug.Log("ray cast");
 				Debug.Log(hit.collider.name);
 				Debug.Log(hit.distance);
-				Debug.DrawLine(ray.direction,hit.point);
+				Debug.DrawLine(ray.origin,hit.point);
 				if(hit.collider.name == "Spine1"){
 					// The lookup is by name, so go is the first scene object with that name and
 					// not necessarily the collider that was hit.
