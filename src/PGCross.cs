@@ -12,24 +12,24 @@ public class PGCross : MonoBehaviour
 
   private void Start()
   {
-    this.save = GameObject.FindGameObjectWithTag("save");
+    save = GameObject.FindGameObjectWithTag("save");
   }
 
   private void OnMouseDown()
   {
-    Debug.Log((object) "click");
-    if ((Object) GameObject.FindGameObjectWithTag("decider") != (Object) null)
+    Debug.Log("click");
+    if (GameObject.FindGameObjectWithTag("decider") != null)
     {
       // When callNo is 4, the purchase screen is torn down step by step and the Menu flags are
       // reset here, instead of calling closePG.
       if (Camera.main.GetComponent<Menu>().callNo == 4)
       {
-        Object.Destroy((Object) GameObject.FindGameObjectWithTag("IAPClone"));
+        Destroy(GameObject.FindGameObjectWithTag("IAPClone"));
         GameObject.FindGameObjectWithTag("iapQ").GetComponent<IAP_Penguin>().reset();
         GameObject.FindGameObjectWithTag("iapQ").GetComponent<BoxCollider2D>().enabled = true;
         GameObject.FindGameObjectWithTag("IAP").transform.parent.gameObject.SetActive(false);
-        this.colliderPlane.SetActive(false);
-        GameObject.FindGameObjectWithTag("BG").GetComponent<SpriteRenderer>().sprite = this.sppr;
+        colliderPlane.SetActive(false);
+        GameObject.FindGameObjectWithTag("BG").GetComponent<SpriteRenderer>().sprite = sppr;
         Camera.main.GetComponent<Menu>().isIapPurchase = false;
         Camera.main.GetComponent<Menu>().completed = true;
         Camera.main.GetComponent<Menu>().callNo = 0;
@@ -40,13 +40,13 @@ public class PGCross : MonoBehaviour
     else
     {
       // Overwrites the inspector value with the scene object named "colliderPlane".
-      this.colliderPlane = GameObject.Find("colliderPlane");
-      if (this.save.GetComponent<Save_Worm>().callNo == 4)
+      colliderPlane = GameObject.Find("colliderPlane");
+      if (save.GetComponent<Save_Worm>().callNo == 4)
       {
-        this.save.GetComponent<Save_Worm>().EnablePlanes(true);
-        this.colliderPlane.SetActive(false);
+        save.GetComponent<Save_Worm>().EnablePlanes(true);
+        colliderPlane.SetActive(false);
       }
-      this.save.GetComponent<Save_Worm>().closePG();
+      save.GetComponent<Save_Worm>().closePG();
     }
   }
 }

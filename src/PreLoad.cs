@@ -16,12 +16,12 @@ public class PreLoad : MonoBehaviour
   /// </summary>
   public void load()
   {
-    Debug.Log((object) ("saveno:" + (object) this.testArray[0].total));
-    this.t.GetComponent<Save_Worm>().saveNo = this.testArray[0].total;
-    this.t.GetComponent<Save_Worm>().currentSlot = 1;
-    this.t.GetComponent<Save_Worm>().saveArray = this.testArray;
-    this.t.GetComponent<Save_Worm>().load(1);
-    Debug.Log((object) this.testArray[1].savePositions[1]);
+    Debug.Log("saveno:" + testArray[0].total);
+    t.GetComponent<Save_Worm>().saveNo = testArray[0].total;
+    t.GetComponent<Save_Worm>().currentSlot = 1;
+    t.GetComponent<Save_Worm>().saveArray = testArray;
+    t.GetComponent<Save_Worm>().load(1);
+    Debug.Log(testArray[1].savePositions[1]);
   }
 
   private void OnGUI()

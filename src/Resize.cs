@@ -14,8 +14,8 @@ public class Resize : MonoBehaviour
 
   private void Start()
   {
-    this.slotNo = GameObject.FindGameObjectWithTag("slotNo");
-    this.maxSlot = GameObject.FindGameObjectWithTag("maxSlot");
+    slotNo = GameObject.FindGameObjectWithTag("slotNo");
+    maxSlot = GameObject.FindGameObjectWithTag("maxSlot");
   }
 
   /// <summary>
@@ -23,7 +23,7 @@ public class Resize : MonoBehaviour
   /// </summary>
   private void Update()
   {
-    this.changeText();
+    changeText();
   }
 
   /// <summary>
@@ -32,19 +32,19 @@ public class Resize : MonoBehaviour
   /// </summary>
   private void getDiag()
   {
-    if ((double) Screen.dpi == 0.0)
-      this.dpi = 220f;
+    if (Screen.dpi == 0)
+      dpi = 220f;
     else
-      this.dpi = Screen.dpi;
-    float num1 = (float) Screen.width / this.dpi;
-    float num2 = (float) Screen.height / this.dpi;
-    this.diag = Mathf.Sqrt((float) ((double) num1 * (double) num1 + (double) num2 * (double) num2));
-    Debug.Log((object) "getDiag called");
+      dpi = Screen.dpi;
+    float width = Screen.width / dpi;
+    float height = Screen.height / dpi;
+    diag = Mathf.Sqrt((float) ((double) width * width + (double) height * height));
+    Debug.Log("getDiag called");
   }
 
   public void scale1(bool slotNo, bool maxNo)
   {
-    this.StartCoroutine(this.scale(slotNo, maxNo));
+    StartCoroutine(scale(slotNo, maxNo));
   }
 
   /// <summary>
@@ -53,33 +53,29 @@ public class Resize : MonoBehaviour
   public IEnumerator scale(bool slotNo, bool maxNo)
   {
     if (slotNo)
-      this.one = !this.one;
+      one = !one;
     if (maxNo)
-      this.both = !this.both;
-    yield return (object) new WaitForSeconds(0.2f);
+      both = !both;
+    yield return new WaitForSeconds(0.2f);
     if (slotNo)
-      this.one = !this.one;
+      one = !one;
     if (maxNo)
-      this.both = !this.both;
+      both = !both;
   }
 
   private void changeText()
   {
-    this.getDiag();
+    getDiag();
     // For example, 9.7 * 11 + 264 * 0.045 = 118.55, which truncates to size 118.
-    int num = (int) ((double) this.diag * 11.0 + (double) this.dpi * 0.044999999552965164);
-    this.slotNo.GetComponent<GUIText>().fontSize = num;
-    int fontSize = (int) ((double) this.diag * 12.0 + (double) this.dpi * 0.05000000074505806);
-    this.maxSlot.GetComponent<GUIText>().fontSize = fontSize;
-    if (this.both)
+    slotNo.GetComponent<GUIText>().fontSize = (int) (diag * 11.0 + dpi * 0.044999999552965164);
+    maxSlot.GetComponent<GUIText>().fontSize = (int) (diag * 12.0 + dpi * 0.05000000074505806);
+    if (both)
     {
-      int num1 = (int) ((double) this.diag * 13.600000381469727 + (double) this.dpi * 0.054999999701976776);
-      this.maxSlot.GetComponent<GUIText>().fontSize = num1;
+      maxSlot.GetComponent<GUIText>().fontSize = (int) (diag * 13.600000381469727 + dpi * 0.054999999701976776);
     }
     // The enlarged sizes are written after the base sizes, so they win for that frame.
-    if (!this.one)
+    if (!one)
       return;
-    int num2 = (int) ((double) this.diag * 12.5 + (double) this.dpi * 0.05000000074505806);
-    this.slotNo.GetComponent<GUIText>().fontSize = num2;
+    slotNo.GetComponent<GUIText>().fontSize = (int) (diag * 12.5 + dpi * 0.05000000074505806);
   }
 }
