@@ -17,7 +17,6 @@ public class Move : MonoBehaviour {
 	public Material[] dotted;
 	public float v;
 	public GameObject cplane;
-	private float t;
 	public GameObject lfik;
 	public GameObject rfik;
 	public GameObject lhik;
@@ -63,7 +62,6 @@ public class Move : MonoBehaviour {
 		save = GameObject.FindGameObjectWithTag("save");
 		
 		realHip = GameObject.Find("Hip_Joint");
-		shadowScale = shadow.transform.localScale;
 		shadowScale = shadow.transform.localScale;
 		
 		hP = hip.transform.position;
@@ -135,17 +133,17 @@ public class Move : MonoBehaviour {
 				// movement since the last frame. For example, a target at x=2 and a finger moved
 				// from x=5 to x=6 gives x=3.
 				p2 = p - (first_touch - bipedIK.solvers.leftFoot.IKPosition);
-				Vector3 t1 = Camera.main.WorldToScreenPoint(new Vector3(p2.x, p2.y, go.transform.position.z));
+				Vector3 screenPos = Camera.main.WorldToScreenPoint(new Vector3(p2.x, p2.y, go.transform.position.z));
 				// X and Y are checked and applied separately, so hitting the limit on one axis
 				// still lets the other move.
-				if(t1.x < Screen.width && t1.x > 0)
+				if(screenPos.x < Screen.width && screenPos.x > 0)
 				{
 					bipedIK.solvers.leftFoot.IKPosition = new Vector3(p2.x, go.transform.position.y, go.transform.position.z);
 					go.transform.position = bipedIK.solvers.leftFoot.IKPosition;
 				}
 				// Y is bounded below by the starting screen height, not 0, so a foot cannot be
 				// dragged under its rest level.
-				if(t1.y < Screen.height && t1.y > origPos.y)
+				if(screenPos.y < Screen.height && screenPos.y > origPos.y)
 				{
 					bipedIK.solvers.leftFoot.IKPosition = new Vector3(go.transform.position.x, p2.y, go.transform.position.z);
 					go.transform.position = bipedIK.solvers.leftFoot.IKPosition;
@@ -154,14 +152,14 @@ public class Move : MonoBehaviour {
 			else if(go.name.Equals("Lft_Hand_IK"))
 			{
 				p2 = p - (first_touch - bipedIK.solvers.leftHand.IKPosition);
-				Vector3 t1 = Camera.main.WorldToScreenPoint(new Vector3(p2.x, p2.y, go.transform.position.z));
+				Vector3 screenPos = Camera.main.WorldToScreenPoint(new Vector3(p2.x, p2.y, go.transform.position.z));
 				// Hands may go up to 25% past the right edge of the screen and 40% above the top.
-				if(t1.x <= Screen.width*1.25f && t1.x >= 0)
+				if(screenPos.x <= Screen.width*1.25f && screenPos.x >= 0)
 				{
 					bipedIK.solvers.leftHand.IKPosition = new Vector3(p2.x, go.transform.position.y, go.transform.position.z);
 					go.transform.position = bipedIK.solvers.leftHand.IKPosition;
 				}
-				if(t1.y <= Screen.height*1.4f && t1.y >= 0)
+				if(screenPos.y <= Screen.height*1.4f && screenPos.y >= 0)
 				{
 					bipedIK.solvers.leftHand.IKPosition = new Vector3(go.transform.position.x, p2.y, go.transform.position.z );
 					go.transform.position = bipedIK.solvers.leftHand.IKPosition;
@@ -170,13 +168,13 @@ public class Move : MonoBehaviour {
 			else if(go.name.Equals("Rght_Foot_IK"))
 			{
 				p2 = p - (first_touch - bipedIK.solvers.rightFoot.IKPosition);
-				Vector3 t1 = Camera.main.WorldToScreenPoint(new Vector3(p2.x, p2.y, go.transform.position.z));
-				if(t1.x < Screen.width && t1.x > 0)
+				Vector3 screenPos = Camera.main.WorldToScreenPoint(new Vector3(p2.x, p2.y, go.transform.position.z));
+				if(screenPos.x < Screen.width && screenPos.x > 0)
 				{
 					bipedIK.solvers.rightFoot.IKPosition = new Vector3(p2.x, go.transform.position.y, go.transform.position.z);
 					go.transform.position = bipedIK.solvers.rightFoot.IKPosition;
 				}
-				if(t1.y < Screen.height && t1.y > origPos.y)
+				if(screenPos.y < Screen.height && screenPos.y > origPos.y)
 				{
 					bipedIK.solvers.rightFoot.IKPosition = new Vector3(go.transform.position.x, p2.y, go.transform.position.z);
 					go.transform.position = bipedIK.solvers.rightFoot.IKPosition;
@@ -185,13 +183,13 @@ public class Move : MonoBehaviour {
 			else if(go.name.Equals("Rght_Hand_IK"))
 			{
 				p2 = p - (first_touch - bipedIK.solvers.rightHand.IKPosition);
-				Vector3 t1 = Camera.main.WorldToScreenPoint(new Vector3(p2.x, p2.y, go.transform.position.z));
-				if(t1.x <= Screen.width*1.25f && t1.x >= 0)
+				Vector3 screenPos = Camera.main.WorldToScreenPoint(new Vector3(p2.x, p2.y, go.transform.position.z));
+				if(screenPos.x <= Screen.width*1.25f && screenPos.x >= 0)
 				{
 					bipedIK.solvers.rightHand.IKPosition = new Vector3(p2.x, go.transform.position.y, go.transform.position.z);
 					go.transform.position = bipedIK.solvers.rightHand.IKPosition;
 				}
-				if(t1.y <= Screen.height*1.4f && t1.y >= 0)
+				if(screenPos.y <= Screen.height*1.4f && screenPos.y >= 0)
 				{
 					bipedIK.solvers.rightHand.IKPosition = new Vector3(go.transform.position.x, p2.y, go.transform.position.z
 					                                                   );
@@ -201,17 +199,16 @@ public class Move : MonoBehaviour {
 			else if(go.name.Equals("Hip_IK"))
 			{
 				save.GetComponent<Save_Worm>().flag = true;
-				Vector3 temp = p;
-				temp = p - (first_touch - realHip.transform.position);
+				Vector3 temp = p - (first_touch - realHip.transform.position);
 				p1 = Camera.main.WorldToScreenPoint(temp);
 				
-				Vector3 t3 = Camera.main.WorldToScreenPoint(shadow.transform.position);
+				Vector3 shadowScreenPos = Camera.main.WorldToScreenPoint(shadow.transform.position);
 				s1 = Camera.main.WorldToScreenPoint(hP);
-				float t2 = Input.GetAxis("Mouse Y");
+				float mouseY = Input.GetAxis("Mouse Y");
 				
 				// A hip that would fall below hP on screen keeps its current height; x still
 				// follows the finger.
-				if(p1.y - t3.y < s1.y - t3.y)
+				if(p1.y - shadowScreenPos.y < s1.y - shadowScreenPos.y)
 				{
 					temp.y = realHip.transform.position.y;
 				}
@@ -227,7 +224,7 @@ public class Move : MonoBehaviour {
 						// screen height gives (0.81-0.41)*0.75 = 0.3, so the shadow is 1.3 times
 						// its starting size in x and z.
 						shadowPt.y = ((shadowPt.y/Screen.height)-0.41f)*.75f;
-						v += t2;
+						v += mouseY;
 						shadow.transform.localScale = new Vector3((1+shadowPt.y)*shadowScale.x, 0.6f, (1+shadowPt.y)*shadowScale.z);
 						
 					}
@@ -245,10 +242,9 @@ public class Move : MonoBehaviour {
 				first_touch = p;
 				
 				// The shadow follows the hip sideways only.
-				t = hip.transform.position.x;
-				Vector3 temp5 = shadow.transform.position;
-				temp5.x = t;
-				shadow.transform.position = temp5;
+				Vector3 shadowPos = shadow.transform.position;
+				shadowPos.x = hip.transform.position.x;
+				shadow.transform.position = shadowPos;
 				
 			}
 			
@@ -256,13 +252,13 @@ public class Move : MonoBehaviour {
 			{
 				save.GetComponent<Save_Worm>().flag = true;
 				p2 = p - (first_touch - bipedIK.solvers.spine.IKPosition);
-				Vector3 t1 = Camera.main.WorldToScreenPoint(new Vector3(p2.x, p2.y, go.transform.position.z));
-				if(t1.x < Screen.width && t1.x > 0)
+				Vector3 screenPos = Camera.main.WorldToScreenPoint(new Vector3(p2.x, p2.y, go.transform.position.z));
+				if(screenPos.x < Screen.width && screenPos.x > 0)
 				{
 					bipedIK.solvers.spine.IKPosition = new Vector3(p2.x, go.transform.position.y, go.transform.position.z);
 					go.transform.position = bipedIK.solvers.spine.IKPosition;
 				}
-				if(t1.y < Screen.height && t1.y > 0)
+				if(screenPos.y < Screen.height && screenPos.y > 0)
 				{
 					bipedIK.solvers.spine.IKPosition = new Vector3(go.transform.position.x, p2.y, go.transform.position.z);
 					go.transform.position = bipedIK.solvers.spine.IKPosition;

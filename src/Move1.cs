@@ -152,17 +152,16 @@ public class Move1 : MonoBehaviour {
 							}
 							else if(go.name.Equals("Hip_IK"))
 							{
-								Vector3 temp = p;
-								temp = p - (first_touch - realHip.transform.position);
+								Vector3 temp = p - (first_touch - realHip.transform.position);
 								p1 = Camera.main.WorldToScreenPoint(temp);
 								
-								float t2 = Input.GetAxis("Mouse Y");
+								float mouseY = Input.GetAxis("Mouse Y");
 								
 								if(Input.mousePosition.y < Screen.height)
 								{
 									if(Input.mousePosition.y >= Screen.height/1.8f)
 									{
-										v += t2;
+										v += mouseY;
 									}
 								}
 								spineDist = new Vector3(temp.x, temp.y, realHip.transform.position.z) - bipedIK.solvers.pelvis.positionConstraint.position;

@@ -152,7 +152,7 @@ public class Save : MonoBehaviour {
 			if (scrollVelocity != 0f)
 			{	
 				float t = (Time.time - timeTouchPhaseEnded) / inertiaDuration;
-				if ((scrollPosition.x <= 0 && scrollVelocity < 0) || (scrollPosition.x >= (((float)numRows * rowSize.x - listSize.x)) && scrollVelocity > 0))
+				if ((scrollPosition.x <= 0 && scrollVelocity < 0) || (scrollPosition.x >= (numRows * rowSize.x - listSize.x) && scrollVelocity > 0))
 					scrollVelocity = -scrollVelocity;
 				
 				// Eases linearly from the release velocity: t = 0.5 gives half speed.

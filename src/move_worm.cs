@@ -78,29 +78,28 @@ public class move_worm : MonoBehaviour {
 		p = Camera.main.ScreenToWorldPoint (new Vector3(Input.mousePosition.x, Input.mousePosition.y, 55.0f));
 
 
-		Vector3 new1 = p;
 		// Move by the finger's world delta since the last event, so the hip keeps its offset from
 		// the finger rather than jumping under it.
-		new1 = p - (first_touch - realHip.transform.position);
+		Vector3 newPos = p - (first_touch - realHip.transform.position);
 
-		p1 = Camera.main.WorldToScreenPoint (new1);
+		p1 = Camera.main.WorldToScreenPoint (newPos);
 		s1 = Camera.main.WorldToScreenPoint (shadow.transform.position);
 
 		float mov = Input.GetAxis ("Mouse Y") * Time.deltaTime * 10.0f;
 		// Keep the hip from going below its shadow (plus 1% of screen height): only the vertical
 		// move is dropped, the horizontal one still applies.
 		if (p1.y < (s1.y + (Screen.height * 0.01f))) {
-			new1.y = realHip.transform.position.y;
+			newPos.y = realHip.transform.position.y;
 
 		} else {
 			shadowPt = Camera.main.WorldToScreenPoint (realHip.transform.position);
 			// Map screen height to a scale factor; e.g. hip at 67% of screen height gives
 			// (0.67-0.17)*0.7 = 0.35, so the shadow is 1.35x its starting size.
-			shadowPt.y = (((float)shadowPt.y/(float)Screen.height) - 0.17f) *0.7f;
+			shadowPt.y = ((shadowPt.y/Screen.height) - 0.17f) *0.7f;
 			v = v + mov;
 			shadow.transform.localScale = new Vector3 ((1 + shadowPt.y) * shadowScale.x, 0.2f, (1 + shadowPt.y) * shadowScale.z);
 		}
-		realHip.transform.position = new Vector3 (new1.x, new1.y, realHip.transform.position.z);
+		realHip.transform.position = new Vector3 (newPos.x, newPos.y, realHip.transform.position.z);
 		// The new reference point is the finger, so the next delta is measured from here.
 		first_touch = p;
 

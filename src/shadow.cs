@@ -2,7 +2,6 @@ using UnityEngine;
 
 public class shadow : MonoBehaviour {
 	private GameObject sp;
-	private float t; 
 	// Use this for initialization
 	void Start () {
 		sp = GameObject.Find("shadowPivot");
@@ -11,9 +10,8 @@ public class shadow : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// Follows the pivot only along x; y and z stay where they were placed.
-		t = sp.transform.position.x;
 		Vector3 temp = transform.position;
-		temp.x = t;
+		temp.x = sp.transform.position.x;
 		transform.position = temp;
 		sp = GameObject.Find("shadowPivot");
 	}

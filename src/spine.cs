@@ -55,12 +55,11 @@ public class spine : MonoBehaviour {
 		
 			p = Camera.main.ScreenToWorldPoint (new Vector3(Input.mousePosition.x, Input.mousePosition.y, 25.0f));
 
-			Vector3 new1 = p;
 			// Apply the finger delta since the last event, so the target keeps its offset from the
 			// finger.
-			new1 = p - (first_touch - spine_IK.transform.position);
+			Vector3 newPos = p - (first_touch - spine_IK.transform.position);
 
-			spine_IK.transform.position = new Vector3 (new1.x, new1.y, spine_IK.transform.position.z);
+			spine_IK.transform.position = new Vector3 (newPos.x, newPos.y, spine_IK.transform.position.z);
 
 			first_touch = p;
 		}
