@@ -1,5 +1,4 @@
-// The posing screens with a biped (penguin or robot, jobs 3, 4, 9 and 20), and the menu with the
-// robot on sale (job 11).
+// The posing screens with a biped (penguin or robot), and the menu with the robot on sale.
 using RootMotion.FinalIK;
 using UnityEngine;
 

@@ -1,5 +1,4 @@
-// The GUI timeline with snapshots (job 14), the pose save and load (job 15) and the widgets
-// (job 19).
+// The GUI timeline with snapshots, the pose save and load and the widgets.
 using RootMotion.FinalIK;
 using UnityEngine;
 

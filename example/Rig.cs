@@ -1,4 +1,4 @@
-// The prototype rig (jobs 13, 16, 17 and 18): the figure "Basic_Rig_04" with its joints and IK
+// The prototype rig: the figure "Basic_Rig_04" with its joints and IK
 // handles, the old timeline SaveOld1 with its preset (test) and Reset, the parts dragged while
 // their flags are set, the keyboard and ray tests, and the cameras and followers. The hands scene
 // is the rig with the two hand tests, which put the left hand at every touch.

@@ -1,4 +1,4 @@
-// The posing screen with the worm (jobs 1-8 and 10), and the store window it shares with the menu.
+// The posing screen with the worm, and the store window it shares with the menu.
 using System.Collections.Generic;
 using RootMotion.FinalIK;
 using UnityEngine;

@@ -1,6 +1,6 @@
 // Stand-in for the Final IK components the scripts call (BipedIK, LookAtIK, FullBodyBipedIK):
 // they hold the IK targets the scripts set. No IK is solved; BipedIK applies its pelvis
-// constraints (the first commit's ConstraintPosition and ConstraintRotation) each LateUpdate.
+// constraints (ConstraintPosition and ConstraintRotation, in src/RootMotion/FinalIK) each LateUpdate.
 using System;
 using UnityEngine;
 

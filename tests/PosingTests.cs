@@ -1,4 +1,4 @@
-// Jobs 1 to 8: posing the worm and its timeline.
+// Posing the worm and its timeline.
 using RootMotion.FinalIK;
 using UnityEngine;
 using Xunit;

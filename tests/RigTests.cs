@@ -1,5 +1,5 @@
-// Jobs 13, 16, 17 and 18: the prototype rig, its old timeline, the flag-driven drags, the keyboard
-// and ray tests, and the cameras and followers.
+// The prototype rig: its old timeline, the flag-driven drags, the keyboard and ray tests, and the
+// cameras and followers.
 using System.Linq;
 using RootMotion.FinalIK;
 using UnityEngine;

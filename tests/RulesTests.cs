@@ -1,5 +1,5 @@
-// Job 20 and the rules under the SDK screens: the pelvis constraints, QuaTools, Warning, and the
-// parsing of the SDK's callback messages on Android and iOS.
+// The Final IK helpers and the rules under the SDK screens: the pelvis constraints, QuaTools,
+// Warning, and the parsing of the SDK's callback messages on Android and iOS.
 using System.Collections;
 using EvviRenSDK;
 using RootMotion;

@@ -1,4 +1,4 @@
-// Jobs 12, 14, 15 and 19: the SDK demo screens, the GUI timeline, saving a pose and the widgets.
+// The SDK demo screens, the GUI timeline, saving a pose and the widgets.
 using System.Linq;
 using RootMotion.FinalIK;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 9 to 11: posing a biped by its IK handles, and buying a character behind the parent gate.
+// Posing a biped by its IK handles, and buying a character behind the parent gate.
 using System.Linq;
 using RootMotion.FinalIK;
 using UnityEngine;
