@@ -33,7 +33,6 @@ public static class MiniJsonExtensions
 	/// </summary>
 	public static Hashtable hashtableFromJson( this string json )
 	{
-		var hashtable = MiniJSON.jsonDecode( json ) as Hashtable;
-		return hashtable;
+		return MiniJSON.jsonDecode( json ) as Hashtable;
 	}
 }

@@ -60,10 +60,9 @@ public class Reset : MonoBehaviour {
 		}
 
 		i = 0;
-		Transform[] Childs = new Transform[50];
 		// Starting world positions and rotations of every joint under Full_Body_Joint, including
 		// the root itself.
-		Childs = TheObject1.GetComponentsInChildren<Transform>();
+		Transform[] Childs = TheObject1.GetComponentsInChildren<Transform>();
 		
 		foreach(Transform child in Childs)
 		{

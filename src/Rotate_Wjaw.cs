@@ -25,7 +25,7 @@ public class Rotate_Wjaw : MonoBehaviour {
 		
 		void OnMouseDown() {
 				if (Input.touchCount < 2) {
-						((UnityEngine.Behaviour)(halo.GetComponent("Halo"))).enabled = true;
+						((Behaviour)halo.GetComponent("Halo")).enabled = true;
 						save.GetComponent<Save_Worm>().saveFlag = true;
 						Plane.renderer.material = glow;
 						// The halo children are hidden with SetActive here, not by turning off
@@ -50,7 +50,7 @@ public class Rotate_Wjaw : MonoBehaviour {
 				Plane.renderer.material = dotted;
 				halo.transform.GetChild(0).gameObject.SetActive(true);
 				halo.transform.GetChild(1).gameObject.SetActive(true);
-				((UnityEngine.Behaviour)(halo.GetComponent("Halo"))).enabled = false;
+				((Behaviour)halo.GetComponent("Halo")).enabled = false;
 				Debug.Log ("Drag ended!");
 		}
 

@@ -337,8 +337,6 @@ public class Save : MonoBehaviour {
 	}
 	public void SaveToTimeline (int savePos)
 	{
-		int k = 0;
-		
 			// The snapshot lands a frame later, and positions are stored now, so the image can
 			// trail the pose.
 			StartCoroutine(TakeSnapshot(Screen.width - 200, Screen.height - 70,savePos));

@@ -208,8 +208,7 @@ public class SaveOld1 : MonoBehaviour {
 						child.renderer.material.shader = shader2;
 					}
 				}
-				Transform[] childs = new Transform[50];
-				childs = shadowObj[saveNo].GetComponentsInChildren<Transform>();
+				Transform[] childs = shadowObj[saveNo].GetComponentsInChildren<Transform>();
 				// Ghost parts go to Ignore Raycast so clicks and drags reach the live figure.
 				foreach(Transform k in childs){
 					k.gameObject.layer =LayerMask.NameToLayer("Ignore Raycast");
@@ -271,7 +270,6 @@ public class SaveOld1 : MonoBehaviour {
 	/// room for 8 positions and 6 rotations.
 	/// </summary>
 	public void SaveToTimeline(int savePos){
-		int ikno = 0;
 		Debug.Log ("******************");
 		int p =0;
 		foreach(GameObject child in IKobjects){
@@ -292,7 +290,6 @@ public class SaveOld1 : MonoBehaviour {
 	/// Writes the same fields as SaveToTimeline.
 	/// </summary>
 	public void SaveCloneToTimeline(int savePos){
-		int ikno = 0;
 		Debug.Log ("******************");
 		int p =0;
 		foreach(GameObject child in IKobjects){

@@ -3,14 +3,14 @@ using RootMotion.FinalIK;
 public class lftArmtest : MonoBehaviour {
 	public FullBodyBipedIK ik;
 	
-	private GameObject gv;
+	private GameObject Rght_ForeArm_Joint;
 	private GameObject go;
 	private GameObject Lft_Hand_IK ;
 	
 	void Start () {
 
 		go = GameObject.Find("Lft_Hand_IK");
-		gv = GameObject.Find("Rght_ForeArm_Joint");
+		Rght_ForeArm_Joint = GameObject.Find("Rght_ForeArm_Joint");
 		Lft_Hand_IK = GameObject.Find ("Lft_Hand_IK");
 
 	}
@@ -38,7 +38,7 @@ public class lftArmtest : MonoBehaviour {
 		
 		
 		
-		gv.transform.position = new Vector3 (0, 0, 0);
+		Rght_ForeArm_Joint.transform.position = new Vector3 (0, 0, 0);
 		
 		
 		

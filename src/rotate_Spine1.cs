@@ -37,7 +37,7 @@ public class Rotate_Spine1 : MonoBehaviour {
 		void OnMouseDown() {
 				if (Input.touchCount < 2) {
 						isTouching = true;
-						((UnityEngine.Behaviour)(halo.GetComponent("Halo"))).enabled = true;
+						((Behaviour)halo.GetComponent("Halo")).enabled = true;
 						save.GetComponent<Save_Worm>().saveFlag = true;
 
 						//ugh setting the limits for global orientation
@@ -123,7 +123,7 @@ public class Rotate_Spine1 : MonoBehaviour {
 
 		void OnMouseUp() {
 				isTouching = false;
-				((UnityEngine.Behaviour)(halo.GetComponent("Halo"))).enabled = false;
+				((Behaviour)halo.GetComponent("Halo")).enabled = false;
 				halo.transform.GetChild(0).gameObject.renderer.enabled = true;
 				halo.transform.GetChild(1).gameObject.renderer.enabled = true;
 				Plane.renderer.materials = dotted;

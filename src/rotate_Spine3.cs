@@ -36,7 +36,7 @@ public class Rotate_Spine3 : MonoBehaviour {
 				if (Input.touchCount < 2) {
 						isTouching = true;
 						save.GetComponent<Save_Worm>().saveFlag = true;
-						((UnityEngine.Behaviour)(halo.GetComponent("Halo"))).enabled = true;
+						((Behaviour)halo.GetComponent("Halo")).enabled = true;
 
 						//ugh setting the limits for global orientation
 						//First for the up/down orientation
@@ -118,7 +118,7 @@ public class Rotate_Spine3 : MonoBehaviour {
 		
 		void OnMouseUp() {
 				isTouching = false;
-				((UnityEngine.Behaviour)(halo.GetComponent("Halo"))).enabled = false;
+				((Behaviour)halo.GetComponent("Halo")).enabled = false;
 				halo.transform.GetChild(0).gameObject.renderer.enabled = true;
 				halo.transform.GetChild(1).gameObject.renderer.enabled = true;
 				Plane.renderer.materials = dotted;

@@ -38,7 +38,7 @@ public class Rotate_pFoot : MonoBehaviour {
 				if (Input.touchCount < 2) {
 						isTouching = true;
 
-						((UnityEngine.Behaviour)(halo.GetComponent("Halo"))).enabled = true;
+						((Behaviour)halo.GetComponent("Halo")).enabled = true;
 						save.GetComponent<Save_Worm>().saveFlag = true;
 						Plane.renderer.material = glow;
 						halo.transform.GetChild(0).gameObject.renderer.enabled = false;
@@ -104,7 +104,7 @@ public class Rotate_pFoot : MonoBehaviour {
 				isTouching = false;
 				Plane.renderer.material = dotted;
 				halo.transform.GetChild(0).gameObject.renderer.enabled = true;
-				((UnityEngine.Behaviour)(halo.GetComponent("Halo"))).enabled = false;
+				((Behaviour)halo.GetComponent("Halo")).enabled = false;
 				Debug.Log ("Drag ended!");
 		}
 		

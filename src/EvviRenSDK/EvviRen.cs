@@ -53,10 +53,8 @@ namespace EvviRenSDK
 		
 		private static IEvviRenAPI apiInstanceHelper()
 		{
-			IEvviRenAPI impl = null;
 			Debug.Log("##$$ EvviRen apiInstanceHelper() 1");
-			impl = new EvviRenAPI();
-			return impl;
+			return new EvviRenAPI();
 		}
 
         public void showHubButton (bool bShow)
