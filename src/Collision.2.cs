@@ -69,11 +69,11 @@ public class Collision : MonoBehaviour {
 			// About 0.9 degrees per unit of horizontal pointer movement, turning opposite to the
 			// drag.
 			Plane.transform.Rotate(0, -horizontal, 0);
-			Vector3 temp = Plane.transform.eulerAngles;
+			Vector3 angles = Plane.transform.eulerAngles;
 			// Only the plane's yaw reaches the hip, so the hip's x and z rotation is reset to
 			// zero.
-			temp.x = 0; temp.z = 0;
-			hip.transform.eulerAngles = temp;
+			angles.x = 0; angles.z = 0;
+			hip.transform.eulerAngles = angles;
 			}
 
 		if(Input.GetMouseButtonUp(0)&&(rayCast==false)){			 

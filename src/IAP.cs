@@ -37,7 +37,7 @@ public class IAP : MonoBehaviour {
     private void onBillerReady(UnibillState state)
 	{
         Debug.Log("onBillerReady:" + state);
-        initCombobox();
+        savePrices();
         Unibiller.clearTransactions();
         IAPs = Unibiller.AllPurchasableItems;
         foreach (PurchasableItem item in IAPs)
@@ -153,7 +153,7 @@ public class IAP : MonoBehaviour {
         }
     }
 
-   void initCombobox()
+   void savePrices()
    {
        
        items = Unibiller.AllPurchasableItems;
